@@ -1,0 +1,7 @@
+public enum MovementDirection
+{
+    Left,
+    Right,
+    Up,
+    Down
+}
