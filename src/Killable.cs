@@ -108,6 +108,8 @@ public class Killable : MonoBehaviour
             m_deathCount++;
             PlayerPrefs.SetInt("Deaths", m_deathCount);
 
+            SetCharacterControllersActiveness(false);
+
             //Go to most recent point
             Invoke("Respawn", 2f);
         }
@@ -141,6 +143,8 @@ public class Killable : MonoBehaviour
         m_characterStats.UpdateHpBar();
 
         m_characterStats.UpdateDeathCount(m_deathCount);
+
+        SetCharacterControllersActiveness(true);
     }
 
     /// <summary>

@@ -89,7 +89,7 @@ namespace UnityEngine
             T component = (T)Activator.CreateInstance(typeof(T), true);
             component.gameObject = this;
             m_components.Add(component);
-            if (Engine.s_loaded && activeInHierarchy && component is MonoBehaviour behaviour)
+            if (component is MonoBehaviour behaviour && Engine.s_loaded && activeInHierarchy)
             {
                 behaviour.Wake();
             }
