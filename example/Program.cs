@@ -91,11 +91,11 @@ public static class Program
         string sounds = string.Join(" ", Engine.Objects.Select(go => go.GetComponent<AudioSource>()).Where(s => s != null && s.isPlaying).Select(s => s.clip.name));
         string score = Level.Find("ScoreText").GetComponent<Text>().text;
         string cameras = string.Join(" ", Engine.Objects.Where(go => go.activeInHierarchy && go.GetComponent<Camera>() != null).Select(go => go.name));
-        return string.Format("t {0:0.00} | Mina {1} {2} | HP {3} | deaths {4} | items {5}, inventory {6}{7} | sound {8} | anim {9} {10} | camera {11}{12}",
+        return string.Format("t {0:0.00} | Mina {1} {2} | HP {3} | deaths {4} | items {5}, inventory {6}{7} | sound {8} at {13:0.00} | anim {9} {10} | camera {11}{12}",
             Time.time, Where(s_mina), s_mina.GetComponent<ObjectPhysics>().GetIsGrounded() ? "grounded" : "in the air",
             s_mina.GetComponent<CharacterStats>().m_HitPoints, Level.Find("DeathText").GetComponent<Text>().text,
             s_mina.GetComponent<Inventory>().m_pickupables.Count, Level.Find("Inventory").GetComponent<Canvas>().enabled ? "shown" : "hidden",
-            dialogue, sounds, animator.state ?? "-", bools, cameras, score == string.Empty ? string.Empty : " | score " + score);
+            dialogue, sounds, animator.state ?? "-", bools, cameras, score == string.Empty ? string.Empty : " | score " + score, AudioListener.volume);
     }
 
     static void Show()

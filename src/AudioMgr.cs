@@ -35,7 +35,8 @@ public class AudioMgr : MonoBehaviour
             if (sounds[i].name == _name)
             {
                 // Fades the global AudioListener volume, not this source. At one unit per second,
-                // a fade from 0 takes about a second.
+                // a fade from 0 takes about a second. A fade out still running is stopped first.
+                StopAllCoroutines();
                 StartCoroutine("FadeIn");
                 sounds[i].Play();
                 return;
