@@ -89,13 +89,13 @@ public class CharacterJump : CharacterControl
         // it.
         bool isFlying = m_characterFly != null && m_characterFly.m_isFlying;
 
-        // Falling after a jump uses m_fallingMultiplier. Rising with the key released uses
-        // m_lowJumpMultiplier, so short taps give lower jumps.
+        // Falling after a jump uses m_fallingMultiplier. Rising with the key and the pad button
+        // released uses m_lowJumpMultiplier, so short taps give lower jumps.
         if (m_physics.m_velocity.y < 0 && m_hasJumped && !isFlying)
         {
             m_physics.m_gravityModifier = m_fallingMultiplier;
         }
-        else if (m_physics.m_velocity.y > 0 && m_hasJumped &&  !Input.GetKey(m_jumpKey) && !isFlying)
+        else if (m_physics.m_velocity.y > 0 && m_hasJumped &&  !Input.GetKey(m_jumpKey) && !Input.GetKey(m_jumpPad) && !isFlying)
         {
             m_physics.m_gravityModifier = m_lowJumpMultiplier;
         }

@@ -82,6 +82,7 @@ public class LevelTests
     {
         Load();
         Play(15, KeyCode.W);
+        float keyHeight = Y;
         Assert.True(Y > 2.6f);
         Assert.True(m_mina.GetComponent<Animator>().GetBool("isJumping"));
 
@@ -95,6 +96,10 @@ public class LevelTests
         Play(5);
         Assert.True(m_mina.GetComponent<ObjectPhysics>().GetIsGrounded());
         Assert.Equal(2.16f, Y, 2);
+
+        // The held pad button keeps the jump as high as the held key
+        Play(15, KeyCode.JoystickButton0);
+        Assert.Equal(keyHeight, Y, 2);
     }
 
     [Fact]
