@@ -69,6 +69,8 @@ public class AudioMgr : MonoBehaviour
 
     public void Stop()
     {
+        // A fade in still running is stopped first.
+        StopAllCoroutines();
         StartCoroutine("FadeOut");
     }
 }
