@@ -3,13 +3,13 @@ using UnityEngine;
 public class EnemyAnimation : MonoBehaviour
 {
     SpriteRenderer rend;
-    EnemyBehaviour e;
+    EnemyBehaviour enemy;
     Animator anim;
     // Start is called before the first frame update
     void Start()
     {
         rend = GetComponent<SpriteRenderer>();
-        e = GetComponent<EnemyBehaviour>();
+        enemy = GetComponent<EnemyBehaviour>();
         anim = GetComponent<Animator>();
     }
 
@@ -17,7 +17,7 @@ public class EnemyAnimation : MonoBehaviour
     void Update()
     {
         // flipX false faces left and true faces right.
-        if (e.moveL)
+        if (enemy.moveL)
         {
             rend.flipX = false;
             anim.SetBool("isWalking", true);
@@ -25,7 +25,7 @@ public class EnemyAnimation : MonoBehaviour
 
         }
 
-        if (e.moveR)
+        if (enemy.moveR)
         {
             rend.flipX = true;
             anim.SetBool("isWalking", true);
@@ -35,7 +35,7 @@ public class EnemyAnimation : MonoBehaviour
         }
 
         // Checked last, so idle wins during the pause even while moveL or moveR stays set.
-        if (e.Patrol == false)
+        if (enemy.Patrol == false)
         {
             anim.SetBool("isWalking", false);
             anim.SetBool("isIdle", true);
