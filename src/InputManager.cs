@@ -71,7 +71,7 @@ public class InputManager : Singleton<InputManager>
     /// </summary>
     public KeyCode FindInputKeyCode(string inputName, InputType inputType)
     {
-        KeyCode keyCode = new KeyCode();
+        KeyCode keyCode = KeyCode.None;
         foreach (InputData inputData in m_inputDataList)
         {
             if (inputName == inputData.m_inputName)
